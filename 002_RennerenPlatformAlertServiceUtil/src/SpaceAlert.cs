@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Renneren.Platform.Common.Library.Elastic.Models;
+using Renneren.Platform.Common.Library.Elastic.Repository;
+using Renneren.Platform.Common.Library.Elastic.Repository.Base;
+using Newtonsoft.Json;
+
+namespace Renneren.Platform.AlertService.Utils
+{
+    public static class SpaceAlert
+    {
+        public static void Start(alerts _alert, setting _malsettings, List<devices> _allDevices)
+        {
+            if (_alert != null)
+            {
+                if (_alert.alerttypeid == 11)
+                {
+
+                    var _DiskInfo = DTOs.GetGenericTypeRepository<devicedisk>(string.Format("select * from devicedisk where id='{0}' and parentid='{1}'", Convert.ToString((object)_alert.endpointid).Replace("'", "''"), Convert.ToString((object)_alert.deviceid).Replace("'", "''")), 1).FirstOrDefault();
+                    if(_DiskInfo != null)
+                    {
+                        string logdescription = "";
+                        int logsevirityid = 0;
+                        string logstatus = "";
+                        bool logstatus_ = false;
+                        bool isnotalert = false;
+
+
+
+                        var renneren_logs = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
+                        bool isfirstlog = false;
+                        if (renneren_logs!=null)
+                        {
+                            isfirstlog = true;
+                        }
+                       
+
+                        TimeSpan timeelapsed = DateTime.Now - _DiskInfo.updatedate;
+
+
+
+
+                        if (isfirstlog==false)
+                        {
+
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold)
+                            {
+
+
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 3;
+                                logstatus = "Critical";
+                                _alert.criticalcount = 1;
+                                _alert.warningcount = 0;
+                                AlertRepository.Instance.Update(_alert);
+                                logstatus_ = true;
+                                isnotalert = true;
+                            }
+                            else
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold)
+                            {
+
+
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 2;
+                                logstatus = "Warning";
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
+                                AlertRepository.Instance.Update(_alert);
+                                logstatus_ = true;
+                                isnotalert = true;
+                            }
+                        }
+
+                        else
+                        {
+
+
+
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold && _alert.isnorepeat == false && renneren_logs.status == "Critical")
+                            {
+
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 3;
+                                logstatus = "Critical";
+                                logstatus_ = false;
+
+                                if ((timeelapsed.TotalMinutes % _alert.repeatevery) < 1)
+                                {
+                                    isnotalert = true;
+                                }
+                            }
+                            else
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold && renneren_logs.status != "Critical")
+                            {
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 3;
+                                logstatus = "Critical";
+                                _alert.criticalcount = 1;
+                                _alert.warningcount = 0;
+                                AlertRepository.Instance.Update(_alert);
+                                logstatus_ = true;
+                                isnotalert = true;
+
+                            }
+                            else
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold && _alert.isnorepeat == false && renneren_logs.status == "Warning")
+                            {
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+
+
+                                logsevirityid = 2;
+                                logstatus = "Warning";
+                                logstatus_ = false;
+
+                                if ((timeelapsed.TotalMinutes % _alert.repeatevery) < 1)
+                                {
+                                    isnotalert = true;
+                                }
+                            }
+                            else
+                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold && renneren_logs.status != "Warning")
+                            {
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 2;
+                                logstatus = "Warning";
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
+                                AlertRepository.Instance.Update(_alert);
+                                logstatus_ = true;
+                                isnotalert = true;
+
+                            }
+                            else
+                            if (renneren_logs.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace('.', ','))) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace('.', ','))) < _alert.warningthreshold)
+                            {
+                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is below the warning and critical limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+
+                                logsevirityid = 1;
+                                logstatus = "Info";
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 0;
+                                AlertRepository.Instance.Update(_alert);
+                                logstatus_ = true;
+                                isnotalert = true;
+
+                            }
+                        }
+
+
+
+
+
+
+
+
+                        helioslogs logItem = new helioslogs()
+                        {
+                        
+                        alertid= _alert.id,
+
+                        logtypeid=3,
+                        logtypename="Alert",
+
+                        itemid=_alert.deviceid,
+                        itemname= _allDevices.Where(q=>q.id==_alert.deviceid).FirstOrDefault().hostname,
+
+                        endpointid=_alert.endpointid,
+                        endpointname= _DiskInfo.devicename,
+
+                        description=logdescription,
+
+                        severityid=logsevirityid,
+                        status=logstatus,
+
+                        createdate=DateTime.Now,
+                        logdata=""
+
+                        };
+
+
+
+                        if (logstatus_ == true)
+                        {
+
+                            Logger.writeLog(logItem);
+
+                        }
+
+
+                        if (isnotalert == true && _malsettings!=null)
+                        {
+
+
+                            var messageBuilder = "Device: " + logItem.itemname + "\n" +
+                                                                 "Endpoint: " + logItem.endpointname + "\n" +
+                                                                "Severity: " + logItem.status + "\n" +
+                                                                "Date: " + logItem.createdate.ToString() + "\n";
+
+                            dynamic malsettingsjson = JsonConvert.DeserializeObject(_malsettings.config);
+
+                            string Server = malsettingsjson.host;
+
+                            int port = malsettingsjson.port;
+
+                            string mail = malsettingsjson.username;
+
+                            string pass = malsettingsjson.password;
+
+                            MailSender.SendMail(Server, mail, pass, _alert.emailaddres, port, logdescription, messageBuilder);
+
+
+                        }
+
+
+
+
+
+
+
+
+                    }
+
+
+                }
+            }
+        }
+    }
+}

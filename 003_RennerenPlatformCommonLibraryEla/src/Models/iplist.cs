@@ -1,0 +1,20 @@
+using Nest;
+using System;
+
+namespace Renneren.Platform.Common.Library.Elastic.Models
+{
+    public class iplist : BaseEntity
+    {
+        [Keyword]
+        public string name { get; set; }
+        [Keyword]
+        public string addresstype { get; set; }
+        [Keyword]
+        public string addresses { get; set; }
+        public string description { get; set; }
+        [Keyword]
+        public DateTime createdate { get; set; }
+        [Keyword]
+        public DateTime updatedate { get; set; }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Diagnostics;
+using System.Reflection.Emit;
+
+namespace Renneren.Platform.Common.Library.Utilities
+{
+    public class Logging
+    {
+        public string sLogFormat;
+        public string sErrorTime;
+
+        
+        public void WriteToEventLog(string sLog, string sSource, string message, EventLogEntryType level)
+
+        {
+            if (!EventLog.SourceExists(sSource))
+            {
+                EventLog.CreateEventSource(sSource, sLog);
+            }
+            EventLog.WriteEntry(sSource, message, level);
+
+        }
+
+        public void WriteToLogFile(string sErrMsg)
+        {
+            try
+
+            {
+                sLogFormat = DateTime.Now.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + " ==> ";
+                string intyear = DateTime.Now.Year.ToString();
+                string intmonth = DateTime.Now.Month.ToString();
+                string intday = DateTime.Now.Day.ToString();
+                sErrorTime = intyear + intmonth + intday;
+       
+               
+            }
+            catch (Exception e)
+            {
+
+               
+                WriteToEventLog("Renneren Platform", "Logging.WriteToLogFile",  "Error: " + e.ToString(), EventLogEntryType.Error);
+            }
+
+
+        }
+    }
+}
