@@ -1,5 +1,4 @@
 using Elasticsearch.Net;
-using Renneren.Platform.Common.Library.Extensions;
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Utility;
 using Nest;
@@ -337,7 +336,7 @@ namespace Renneren.Platform.Common.Library.Elastic.Repository.Base
             var sortDescriptor = new SortDescriptor<T>();
 
             sortDescriptor
-                .Field(f => f.Field(request.OrderByField).Order(request.OrderBy == OrderByEnum.ASC ? SortOrder.Ascending : SortOrder.Descending));
+                .Field(f => f.Field(request.OrderByField).Order(request.OrderBy == FieldOrderBy.ASC ? SortOrder.Ascending : SortOrder.Descending));
 
             var response = _elasticClient.Search<T>(search => search
                                                               .From(request.From)

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection.Emit;
 
 namespace Renneren.Platform.Common.Library.Utilities
@@ -31,8 +32,8 @@ namespace Renneren.Platform.Common.Library.Utilities
                 string intmonth = DateTime.Now.Month.ToString();
                 string intday = DateTime.Now.Day.ToString();
                 sErrorTime = intyear + intmonth + intday;
-       
-               
+
+                File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, sErrorTime + ".log"), sLogFormat + sErrMsg + Environment.NewLine);
             }
             catch (Exception e)
             {
