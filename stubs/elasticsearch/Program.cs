@@ -317,7 +317,7 @@ class Store
                 var words = Words(Operand("query"));
                 return values.Select(Words).Any(v => kind == "match"
                     ? words.Any(v.Contains)
-                    : words.Count > 0 && Enumerable.Range(0, v.Count - words.Count + 1).Any(s => v.Skip(s).Take(words.Count).SequenceEqual(words)));
+                    : words.Count > 0 && Enumerable.Range(0, Math.Max(0, v.Count - words.Count + 1)).Any(s => v.Skip(s).Take(words.Count).SequenceEqual(words)));
             case "match" or "match_phrase":
                 return values.Any(v => Compare(type, v, Operand("query")) == 0);
             case "range":

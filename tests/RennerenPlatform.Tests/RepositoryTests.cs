@@ -86,6 +86,7 @@ namespace RennerenPlatform.Tests
             // logtypename is a text field: match finds any of its words, match_phrase only the words in order.
             var log = new helioslogs { logtypename = "Disk Space Alert " + tag, itemname = tag, createdate = Day };
             RennerenLogsRepository.Instance.Save(log);
+            RennerenLogsRepository.Instance.Save(new helioslogs { logtypename = "Alert", createdate = Day });
             Assert.Contains(RennerenLogsRepository.Instance.SearchContains(new BaseSearchModel { Fields = new Dictionary<string, object> { ["logtypename"] = "space " + tag } }), l => l.id == log.id);
             Assert.Contains(RennerenLogsRepository.Instance.Search(new BaseSearchModel { Fields = new Dictionary<string, object> { ["logtypename"] = "space alert " + tag } }), l => l.id == log.id);
             Assert.DoesNotContain(RennerenLogsRepository.Instance.Search(new BaseSearchModel { Fields = new Dictionary<string, object> { ["logtypename"] = "alert space " + tag } }), l => l.id == log.id);
