@@ -2,6 +2,7 @@ using Renneren.Platform.Common.Library.Elastic.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 using static Renneren.Platform.Common.Library.Elastic.Models.Enums;
 
 namespace Renneren.Platform.AlertService.Utils
@@ -37,7 +38,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
           
-                var connectionIn= (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault();
+                var connectionIn= (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault();
                 if (connectionIn != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault();
@@ -100,7 +101,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
       
-                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault();
+                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault();
                 if (connectionOut != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionOut.id)), 1) select c).FirstOrDefault();
@@ -165,7 +166,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
                
-                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault() ;
+                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault() ;
                 if (connectionIn != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault(); ;
@@ -230,7 +231,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
          
-                var connectionOut =(from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault() ;
+                var connectionOut =(from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault() ;
                 if (connectionOut != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionOut.id)), 1) select c).FirstOrDefault();
@@ -295,7 +296,7 @@ namespace Renneren.Platform.AlertService.Utils
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDataIn)
             {
                 var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
-                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault(); ;
+                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault(); ;
                 if (connectionIn != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault();
@@ -360,7 +361,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
 
-                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where lacaladdress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault(); ;
+                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault(); ;
                 if (connectionOut != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionOut.id)), 1) select c).FirstOrDefault();
@@ -421,6 +422,42 @@ namespace Renneren.Platform.AlertService.Utils
                         }
                     }
                 }
+            }
+
+            helioslogs logItem = new helioslogs()
+            {
+                alertid = _alert.id,
+                logtypeid = 3,
+                logtypename = "Alert",
+                itemid = _alert.deviceid,
+                itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault().hostname,
+                endpointid = _alert.endpointid,
+                endpointname = sourceip + " - " + destinationip,
+                description = LoggingMessage,
+                severityid = status,
+                status = statuslevel,
+                createdate = DateTime.Now,
+                logdata = ""
+            };
+
+            if (check == true)
+            {
+                Logger.writeLog(logItem);
+            }
+
+            if (weHaveAlert == true && _malsettings != null)
+            {
+                var emailBody = "Device: " + logItem.itemname + "\n" +
+                                "Endpoint: " + logItem.endpointname + "\n" +
+                                "Severity: " + logItem.status + "\n" +
+                                "Date: " + logItem.createdate.ToString() + "\n";
+
+                dynamic jsonObject = JsonConvert.DeserializeObject(_malsettings.config);
+                string host = jsonObject.host;
+                int port = jsonObject.port;
+                string username = jsonObject.username;
+                string password = jsonObject.password;
+                MailSender.SendMail(host, username, password, _alert.emailaddres, port, LoggingMessage, emailBody);
             }
         }
 
