@@ -26,7 +26,7 @@ namespace Renneren.Platform.Agent.Service
 
                 IpAddress = args[1];
             }
-            if (!File.Exists("C:\\Program Files (x86)\\WELMETEC\\Renneren Platform Agent\\agentsettings.yaml"))
+            if (!File.Exists("C:\\Program Files (x86)\\DVU\\Renneren Platform Agent\\agentsettings.yaml"))
             {
                 if (Process.GetProcessesByName("agent_configuration").Length == 0)
                 {
