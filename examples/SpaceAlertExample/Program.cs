@@ -1,6 +1,6 @@
 // Example: a disk-space alert checked as an alert service checks it. A device, its disk and an alert are stored
 // through the common library's repositories, SpaceAlert.Start runs with a mail setting that points at the SMTP
-// server on 127.0.0.1:2525, and the log entry it wrote is printed. Needs the Elasticsearch stand-in and the SMTP
+// server on localhost:2525, and the log entry it wrote is printed. Needs the Elasticsearch stand-in and the SMTP
 // server (see the README).
 using System;
 using System.Linq;
@@ -25,7 +25,7 @@ class Program
         };
         AlertRepository.Instance.Save(alert);
 
-        var mail = new setting { config = "{\"host\": \"127.0.0.1\", \"port\": 2525, \"username\": \"alerts@example.local\", \"password\": \"\"}" };
+        var mail = new setting { config = "{\"host\": \"localhost\", \"port\": 2525, \"username\": \"alerts@example.local\", \"password\": \"secret\"}" };
 
         SpaceAlert.Start(alert, mail, DevicesRepository.Instance.All().ToList());
 

@@ -16,7 +16,7 @@ namespace RennerenPlatform.Tests
     {
         const string SmtpLog = "/tmp/renneren-smtp.log";
         readonly string mailTo = Guid.NewGuid().ToString("N") + "@example.local";
-        readonly setting mailSetting = new setting { config = "{\"host\": \"127.0.0.1\", \"port\": 2525, \"username\": \"alerts@example.local\", \"password\": \"secret\"}" };
+        readonly setting mailSetting = new setting { config = "{\"host\": \"localhost\", \"port\": 2525, \"username\": \"alerts@example.local\", \"password\": \"secret\"}" };
         readonly devices device = new devices { hostname = "web-" + Guid.NewGuid().ToString("N") };
 
         public AlertTests() => DevicesRepository.Instance.Save(device);
@@ -134,7 +134,7 @@ namespace RennerenPlatform.Tests
         [Fact]
         public void MailSender_tells_whether_the_server_took_the_mail()
         {
-            Assert.True(MailSender.SendMail("127.0.0.1", "alerts@example.local", "", mailTo, 2525, "hello", "body"));
+            Assert.True(MailSender.SendMail("localhost", "alerts@example.local", "secret", mailTo, 2525, "hello", "body"));
             Assert.Equal(new[] { "hello" }, MailSubjects());
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
