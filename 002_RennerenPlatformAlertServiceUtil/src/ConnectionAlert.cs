@@ -17,8 +17,8 @@ namespace Renneren.Platform.AlertService.Utils
             if (_alert.alerttypeid < (int)Enums.eAlertType.ConnectionLatencyIn || _alert.alerttypeid > (int)Enums.eAlertType.ConnectionDataOut)
                 return;
 
-            string sourceip = _interfaces.Where(q => q.parentid == _alert.deviceid).FirstOrDefault().ipaddress;
-            string destinationip = _interfaces.Where(q => q.parentid == _alert.targetdeviceid).FirstOrDefault().ipaddress;
+            string sourceip = _interfaces.Where(q => q.parentid == _alert.deviceid).FirstOrDefault()?.ipaddress;
+            string destinationip = _interfaces.Where(q => q.parentid == _alert.targetdeviceid).FirstOrDefault()?.ipaddress;
 
             string LoggingMessage = "";
             int status = 0;
@@ -36,7 +36,7 @@ namespace Renneren.Platform.AlertService.Utils
 
             if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionLatencyIn)
             {
-                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
           
                 var connectionIn= (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault();
                 if (connectionIn != null)
@@ -62,8 +62,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.latency.ToString() + " % (Connection Latency In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Latency In.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -83,13 +83,13 @@ namespace Renneren.Platform.AlertService.Utils
                             check = true;
                             weHaveAlert = true;
                         }
-                        else if (d.latency >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.latency >= _alert.warningthreshold && d.latency < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.latency.ToString() + " % (Connection Latency In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Latency In.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -99,7 +99,7 @@ namespace Renneren.Platform.AlertService.Utils
             }
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionLatencyOut)
             {
-                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
       
                 var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault();
                 if (connectionOut != null)
@@ -125,8 +125,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.latency.ToString() + " % (Connection Latency Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Latency Out.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -147,13 +147,13 @@ namespace Renneren.Platform.AlertService.Utils
                             weHaveAlert = true;
 
                         }
-                        else if (d.latency >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.latency >= _alert.warningthreshold && d.latency < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.latency.ToString() + " % (Connection Latency Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Latency Out.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -164,7 +164,7 @@ namespace Renneren.Platform.AlertService.Utils
             }
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDurationIn)
             {
-                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
                
                 var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault() ;
                 if (connectionIn != null)
@@ -190,8 +190,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.duration.ToString() + " % (Connection Duration In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Duration In.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -212,13 +212,13 @@ namespace Renneren.Platform.AlertService.Utils
                             weHaveAlert = true;
 
                         }
-                        else if (d.duration >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.duration >= _alert.warningthreshold && d.duration < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.duration.ToString() + " % (Connection Duration In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Duration In.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -229,7 +229,7 @@ namespace Renneren.Platform.AlertService.Utils
             }
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDurationOut)
             {
-                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
          
                 var connectionOut =(from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault() ;
                 if (connectionOut != null)
@@ -255,8 +255,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.duration.ToString() + " % (Connection Duration Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Duration Out.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -278,13 +278,13 @@ namespace Renneren.Platform.AlertService.Utils
                             weHaveAlert = true;
 
                         }
-                        else if (d.duration >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.duration >= _alert.warningthreshold && d.duration < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.duration.ToString() + " % (Connection Duration Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection Duration Out.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -295,7 +295,7 @@ namespace Renneren.Platform.AlertService.Utils
             }
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDataIn)
             {
-                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
                 var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault(); ;
                 if (connectionIn != null)
                 {
@@ -320,8 +320,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.rxbytes.ToString() + " % (Connection  Data In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection  Data In.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -342,13 +342,13 @@ namespace Renneren.Platform.AlertService.Utils
                             weHaveAlert = true;
 
                         }
-                        else if (d.rxbytes >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.rxbytes >= _alert.warningthreshold && d.rxbytes < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + localport + " < " + destinationip + " - " + d.rxbytes.ToString() + " % (Connection  Data In) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection  Data In.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -359,7 +359,7 @@ namespace Renneren.Platform.AlertService.Utils
             }
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDataOut)
             {
-                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault().localport;
+                var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
 
                 var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault(); ;
                 if (connectionOut != null)
@@ -385,8 +385,8 @@ namespace Renneren.Platform.AlertService.Utils
                                 LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.txbytes.ToString() + " % (Connection  Data Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection  Data Out.";
                                 status = (int)Enums.eEventStatus.Warning;
                                 statuslevel = "Warning";
-                                _alert.criticalcount = 1;
-                                _alert.warningcount = 0;
+                                _alert.criticalcount = 0;
+                                _alert.warningcount = 1;
                                 Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
@@ -408,13 +408,13 @@ namespace Renneren.Platform.AlertService.Utils
                             weHaveAlert = true;
 
                         }
-                        else if (d.txbytes >= _alert.warningthreshold && lastEvent.status == "Critical")
+                        else if (d.txbytes >= _alert.warningthreshold && d.txbytes < _alert.criticalthreshold && lastEvent.status == "Critical")
                         {
                             LoggingMessage = sourceip + ":" + remoteport + " < " + destinationip + " - " + d.txbytes.ToString() + " % (Connection  Data Out) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Connection  Data Out.";
                             status = (int)Enums.eEventStatus.Warning;
                             statuslevel = "Warning";
-                            _alert.criticalcount = 1;
-                            _alert.warningcount = 0;
+                            _alert.criticalcount = 0;
+                            _alert.warningcount = 1;
                             Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
@@ -430,7 +430,7 @@ namespace Renneren.Platform.AlertService.Utils
                 logtypeid = 3,
                 logtypename = "Alert",
                 itemid = _alert.deviceid,
-                itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault().hostname,
+                itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault()?.hostname,
                 endpointid = _alert.endpointid,
                 endpointname = sourceip + " - " + destinationip,
                 description = LoggingMessage,

@@ -15,7 +15,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 if (_alert.alerttypeid == 10)
                 {
-                    var sr = DTOs.GetGenericTypeRepository<deviceservices>(String.Format("select * from deviceservices where id='{0}' and parentid='{1}'", EscapeSqlValue(_alert.endpointid), EscapeSqlValue(_alert.deviceid)), 1).FirstOrDefault();
+                    var sr = DTOs.GetGenericTypeRepository<deviceservices>(String.Format("select * from deviceservices where id='{0}' and parentid='{1}'", EscapeSqlValue(_alert.endpointid), EscapeSqlValue(_alert.deviceid)), 1)?.FirstOrDefault();
                     if (sr != null)
                     {
                         string alertSubject = "";
@@ -88,7 +88,7 @@ namespace Renneren.Platform.AlertService.Utils
                         log.logtypeid = 3;
                         log.logtypename = "Alert";
                         log.itemid = _alert.deviceid;
-                        log.itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault().hostname;
+                        log.itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault()?.hostname;
                         log.endpointid = _alert.endpointid;
                         log.endpointname = sr.servicename;
                         log.description = alertSubject;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Repository;
@@ -17,7 +18,7 @@ namespace Renneren.Platform.AlertService.Utils
                 if (_alert.alerttypeid == 11)
                 {
 
-                    var _DiskInfo = DTOs.GetGenericTypeRepository<devicedisk>(string.Format("select * from devicedisk where id='{0}' and parentid='{1}'", Convert.ToString((object)_alert.endpointid).Replace("'", "''"), Convert.ToString((object)_alert.deviceid).Replace("'", "''")), 1).FirstOrDefault();
+                    var _DiskInfo = DTOs.GetGenericTypeRepository<devicedisk>(string.Format("select * from devicedisk where id='{0}' and parentid='{1}'", Convert.ToString((object)_alert.endpointid).Replace("'", "''"), Convert.ToString((object)_alert.deviceid).Replace("'", "''")), 1)?.FirstOrDefault();
                     if(_DiskInfo != null)
                     {
                         string logdescription = "";
@@ -44,7 +45,7 @@ namespace Renneren.Platform.AlertService.Utils
                         if (isfirstlog==false)
                         {
 
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold)
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold)
                             {
 
 
@@ -59,7 +60,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 isnotalert = true;
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold)
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold)
                             {
 
 
@@ -80,7 +81,7 @@ namespace Renneren.Platform.AlertService.Utils
 
 
 
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold && _alert.isnorepeat == false && renneren_logs.status == "Critical")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && _alert.isnorepeat == false && renneren_logs.status == "Critical")
                             {
 
                                 logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
@@ -95,7 +96,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 }
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.criticalthreshold && renneren_logs.status != "Critical")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && renneren_logs.status != "Critical")
                             {
                                 logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
@@ -109,7 +110,7 @@ namespace Renneren.Platform.AlertService.Utils
 
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold && _alert.isnorepeat == false && renneren_logs.status == "Warning")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && _alert.isnorepeat == false && renneren_logs.status == "Warning")
                             {
                                 logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
@@ -124,7 +125,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 }
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace('.', ','))) >= _alert.warningthreshold && renneren_logs.status != "Warning")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && renneren_logs.status != "Warning")
                             {
                                 logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
@@ -138,7 +139,7 @@ namespace Renneren.Platform.AlertService.Utils
 
                             }
                             else
-                            if (renneren_logs.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace('.', ','))) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace('.', ','))) < _alert.warningthreshold)
+                            if (renneren_logs.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.warningthreshold)
                             {
                                 logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is below the warning and critical limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
@@ -169,7 +170,7 @@ namespace Renneren.Platform.AlertService.Utils
                         logtypename="Alert",
 
                         itemid=_alert.deviceid,
-                        itemname= _allDevices.Where(q=>q.id==_alert.deviceid).FirstOrDefault().hostname,
+                        itemname= _allDevices.Where(q=>q.id==_alert.deviceid).FirstOrDefault()?.hostname,
 
                         endpointid=_alert.endpointid,
                         endpointname= _DiskInfo.devicename,

@@ -45,6 +45,7 @@ namespace RennerenPlatform.Tests
             DeviceServicesRepository.Instance.Update(service);
             ServiceAlert.Start(alert, mailSetting, AllDevices);
             ServiceAlert.Start(alert, mailSetting, AllDevices);
+            ServiceAlert.Start(alert, mailSetting, new List<devices>());
 
             var logs = Logs(service.id);
             Assert.Equal(new[] { "Down", "Up" }, logs.Select(l => l.status));
@@ -62,7 +63,7 @@ namespace RennerenPlatform.Tests
             AlertRepository.Instance.Save(alert);
             var counters = new List<string>();
 
-            foreach (var percentage in new[] { "95", "85", "50" })
+            foreach (var percentage in new[] { "95", "85", "50", "85.5" })
             {
                 disk.percentage = percentage;
                 DeviceDiskRepository.Instance.Update(disk);
@@ -71,12 +72,27 @@ namespace RennerenPlatform.Tests
                 counters.Add(stored.criticalcount + "/" + stored.warningcount);
             }
 
-            Assert.Equal(new[] { "1/0", "0/1", "0/0" }, counters);
+            Assert.Equal(new[] { "1/0", "0/1", "0/0", "0/1" }, counters);
             var logs = Logs(disk.id);
-            Assert.Equal(new[] { "Critical", "Warning", "Info" }, logs.Select(l => l.status));
-            Assert.Equal(new[] { 3, 2, 1 }, logs.Select(l => l.severityid));
+            Assert.Equal(new[] { "Critical", "Warning", "Info", "Warning" }, logs.Select(l => l.status));
+            Assert.Equal(new[] { 3, 2, 1, 2 }, logs.Select(l => l.severityid));
             Assert.Equal(logs.Select(l => l.description), MailSubjects());
             Assert.StartsWith("95 % (Disk Used) is above the critical limit of 90", logs[0].description);
+        }
+
+        [Fact]
+        public void SpaceAlert_without_repeats_stays_critical_while_the_disk_stays_full()
+        {
+            var disk = new devicedisk { parentid = device.id, devicename = "/dev/sdb1", percentage = "95" };
+            DeviceDiskRepository.Instance.Save(disk);
+            var alert = Alert(11, disk.id, 80, 90);
+            alert.isnorepeat = true;
+            AlertRepository.Instance.Save(alert);
+
+            SpaceAlert.Start(alert, mailSetting, AllDevices);
+            SpaceAlert.Start(alert, mailSetting, AllDevices);
+
+            Assert.Equal(new[] { "Critical" }, Logs(disk.id).Select(l => l.status));
         }
 
         // A connection between the device and a target whose details carry the given numbers, and an alert on it.
@@ -107,6 +123,7 @@ namespace RennerenPlatform.Tests
             var alert = Connection(Enums.eAlertType.ConnectionLatencyIn, "in", 250, 0, out var interfaces);
 
             ConnectionAlert.Start(alert, mailSetting, AllDevices, interfaces);
+            ConnectionAlert.Start(alert, mailSetting, AllDevices, interfaces);
 
             var log = Assert.Single(Logs(alert.endpointid));
             Assert.Equal("Critical", log.status);
@@ -124,9 +141,12 @@ namespace RennerenPlatform.Tests
             var outgoing = Connection(Enums.eAlertType.ConnectionDataOut, "out", 0, 150, out var interfaces);
             ConnectionAlert.Start(outgoing, mailSetting, AllDevices, interfaces);
             Assert.Equal("Warning", Assert.Single(Logs(outgoing.endpointid)).status);
+            var stored = AlertRepository.Instance.Get(outgoing.id);
+            Assert.Equal("0/1", stored.criticalcount + "/" + stored.warningcount);
 
             var quiet = Connection(Enums.eAlertType.ConnectionLatencyIn, "in", 10, 0, out interfaces);
             ConnectionAlert.Start(quiet, mailSetting, AllDevices, interfaces);
+            ConnectionAlert.Start(quiet, mailSetting, AllDevices, new List<interfaces>());
             Assert.Empty(Logs(quiet.endpointid));
             Assert.Single(MailSubjects());
         }
