@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Repository;
+using Renneren.Platform.Common.Library.Elastic.Repository.Base;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -93,6 +94,27 @@ namespace RennerenPlatform.Tests
         }
 
         [Fact]
+        public void Searches_log_entries_ip_lists_and_service_ports_by_date_range()
+        {
+            // Documents of days 0, 5 and 10, in UTC, with the tag; the range from day 0 to day 10 (both left out) holds day 5 alone.
+            int Found<T>(BaseRepository<T> repository, string tagField, Func<DateTime, T> document) where T : BaseEntity
+            {
+                repository.BulkInsert(new[] { 0, 5, 10 }.Select(day => document(DateTime.SpecifyKind(Day.AddDays(day), DateTimeKind.Utc))).ToList());
+                return repository.SearchDateRange(new BaseSearchModel
+                {
+                    Fields = new Dictionary<string, object> { ["createdate"] = new List<DateTime> { Day, Day.AddDays(10) }, [tagField] = tag }
+                }).Count();
+            }
+
+            Assert.Equal(new[] { 1, 1, 1 }, new[]
+            {
+                Found(RennerenLogsRepository.Instance, "itemname", date => new helioslogs { itemname = tag, createdate = date }),
+                Found(IpListRepository.Instance, "name", date => new iplist { name = tag, createdate = date }),
+                Found(ServicePortRepository.Instance, "name", date => new serviceports { name = tag, createdate = date })
+            });
+        }
+
+        [Fact]
         public void Searches_a_tree_of_fields_with_and_or_not_and_regexp()
         {
             Saved(Device("web-1", "linux", 0), Device("web-2", "windows", 1), Device("db-1", "linux", 2), Device("db-2", "bsd", 3));
@@ -114,7 +136,7 @@ namespace RennerenPlatform.Tests
         public void Searches_with_lists_of_values_that_must_or_must_not_match()
         {
             var repository = AlertRepository.Instance;
-            var alerts = new[] { 10, 11, 12 }.Select(type => new alerts { alerttypeid = type, emailaddres = tag }).ToList();
+            var alerts = new[] { 10, 11, 12 }.Select(type => new alerts { alerttypeid = type, repeatevery = type - 10, emailaddres = tag }).ToList();
             repository.BulkInsert(alerts);
             IEnumerable<int> Types(IEnumerable<alerts> found) => found.Where(a => a.emailaddres == tag).Select(a => a.alerttypeid).OrderBy(t => t);
 
@@ -125,6 +147,10 @@ namespace RennerenPlatform.Tests
             Assert.Equal(new[] { 11 }, Types(repository.SearchMultipleMustNot(new BaseSearchModel
             {
                 Fields = new Dictionary<string, object> { ["alerttypeid"] = new List<int> { 10, 12 } }
+            })));
+            Assert.Equal(new[] { 11 }, Types(repository.SearchMultipleMustNot(new BaseSearchModel
+            {
+                Fields = new Dictionary<string, object> { ["alerttypeid"] = new List<int> { 10 }, ["repeatevery"] = 2 }
             })));
         }
 

@@ -12,9 +12,9 @@ namespace Renneren.Platform.Common.Library.Elastic.Models
         [Keyword]
         public string newversion { get; set; }
         public bool ispublish { get; set; }
-        [Keyword]
+        [Date]
         public DateTime createdate { get; set; }
-        [Keyword]
+        [Date]
         public DateTime updatedate { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace Renneren.Platform.Common.Library.Elastic.Models
         public string description { get; set; }
         [Keyword(NullValue = "null", Similarity = "BM25")]
         public string logdata { get; set; }
-        [Keyword(NullValue = "null", Similarity = "BM25")]
+        [Date]
         public DateTime createdate { get; set; }
 
     }

@@ -12,9 +12,9 @@ namespace Renneren.Platform.Common.Library.Elastic.Models
         [Keyword]
         public string addresses { get; set; }
         public string description { get; set; }
-        [Keyword]
+        [Date]
         public DateTime createdate { get; set; }
-        [Keyword]
+        [Date]
         public DateTime updatedate { get; set; }
     }
 }

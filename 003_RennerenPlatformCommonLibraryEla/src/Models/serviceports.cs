@@ -14,9 +14,9 @@ namespace Renneren.Platform.Common.Library.Elastic.Models
         public string aliasname { get; set; }
         public string servicepath { get; set; }
         public string description { get; set; }
-        [Keyword]
+        [Date]
         public DateTime createdate { get; set; }
-        [Keyword]
+        [Date]
         public DateTime updatedate { get; set; }
     }
 }

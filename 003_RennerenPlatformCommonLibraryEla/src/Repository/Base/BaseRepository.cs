@@ -431,7 +431,6 @@ namespace Renneren.Platform.Common.Library.Elastic.Repository.Base
                 }
                 catch
                 {
-                    dynamicQuery = new List<QueryContainer>();
                     dynamicQuery.Add(Query<T>.Match(m => m
                                                      .Field(new Field(item.Key.ToLower()))
                                                      .Query(item.Value.ToString())
