@@ -1,8 +1,9 @@
 // Stand-in for the Windows Service Control Manager's client, System.ServiceProcess.ServiceController, whose
 // every member throws NotImplementedException under Mono. It only keeps each service's status, in the file
 // <temp>/windows-services/<service name> (a service with no file is stopped), so that every process sees the
-// same status; it starts and stops no program. Compiled into the programs in place of the real one when they are
-// not built on Windows. Only the members that the programs call are here.
+// same status; it starts and stops no program. As on Windows, stopping a service that is not running throws.
+// Compiled into the programs in place of the real one when they are not built on Windows. Only the members that
+// the programs call are here.
 using System.IO;
 using System.Threading;
 
@@ -18,10 +19,12 @@ namespace System.ServiceProcess
     public class ServiceController
     {
         public static readonly string StatusDirectory = Path.Combine(Path.GetTempPath(), "windows-services");
+        private readonly string name;
         private readonly string statusFile;
 
         public ServiceController(string name)
         {
+            this.name = name;
             statusFile = Path.Combine(StatusDirectory, name);
         }
 
@@ -37,7 +40,12 @@ namespace System.ServiceProcess
 
         public void Start() => SetStatus(ServiceControllerStatus.Running);
 
-        public void Stop() => SetStatus(ServiceControllerStatus.Stopped);
+        public void Stop()
+        {
+            if (Status == ServiceControllerStatus.Stopped)
+                throw new InvalidOperationException("Cannot stop " + name + " service on computer '.'.");
+            SetStatus(ServiceControllerStatus.Stopped);
+        }
 
         public void WaitForStatus(ServiceControllerStatus desiredStatus) => WaitForStatus(desiredStatus, TimeSpan.MaxValue);
 

@@ -20,9 +20,10 @@ namespace ElasticConfigurator
 
             serviceController.Stop();
             serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+            millisec2 = Environment.TickCount;
 
             // count the rest of the timeout
-            timeout = TimeSpan.FromMilliseconds(1000 - (millisec1 - millisec2));
+            timeout = TimeSpan.FromMilliseconds(1000 - (millisec2 - millisec1));
             serviceController.Start();
             serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
         }
@@ -34,7 +35,7 @@ namespace ElasticConfigurator
                 Console.WriteLine("Please wait...");
 
                 Console.WriteLine("Updating the configuration file...");
-                string nodename = "";
+                string nodename = Environment.MachineName;
                 string serviceName = "Elasticsearch";
 
                 ServiceController service = new ServiceController(serviceName);
@@ -43,7 +44,7 @@ namespace ElasticConfigurator
                 StreamReader file = new StreamReader("C:\\ProgramData\\Elastic\\Elasticsearch\\config\\elasticsearch.yml");
                 while ((line = file.ReadLine()) != null)
                 {
-                    if (line != null && line.Contains("node.name:"))
+                    if (line != null && line.TrimStart().StartsWith("node.name:"))
                     {
                         nodename = line.Split(':')[1].Trim();
                     }
@@ -73,8 +74,11 @@ xpack.security.enabled: true";
                 File.WriteAllText("C:\\ProgramData\\Elastic\\Elasticsearch\\config\\elasticsearch.yml", text);
 
                 Console.WriteLine("Restarting database service...");
-                service.Stop();
-                service.WaitForStatus(ServiceControllerStatus.Stopped);
+                if (service.Status == ServiceControllerStatus.Running || service.Status == ServiceControllerStatus.StartPending)
+                {
+                    service.Stop();
+                    service.WaitForStatus(ServiceControllerStatus.Stopped);
+                }
                 service.Start();
                 service.WaitForStatus(ServiceControllerStatus.Running);
 
@@ -95,6 +99,8 @@ xpack.security.enabled: true";
 
                 string path = "C:\\RennerenPlatform\\certs.zip";
                 string extractPath = "C:\\ProgramData\\Elastic\\Elasticsearch\\config\\certs";
+                if (Directory.Exists(extractPath))
+                    Directory.Delete(extractPath, true);
                 ZipFile.ExtractToDirectory(path, extractPath);
 
                 Thread.Sleep(1000);
@@ -178,6 +184,7 @@ xpack.security.audit.enabled: true
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message + "-" + ex.StackTrace);
+                Environment.ExitCode = 1;
             }
         }
     }

@@ -66,6 +66,21 @@ namespace RennerenPlatform.Tests
         }
 
         [Fact]
+        public void ElasticConfigurator_starts_a_stopped_elasticsearch_and_replaces_earlier_certificates()
+        {
+            File.WriteAllText(Path.Combine(Path.GetTempPath(), "windows-services", "Elasticsearch"), "Stopped");
+            var earlier = Path.Combine(host, @"C:\ProgramData\Elastic\Elasticsearch\config\certs/ca/ca.crt");
+            Directory.CreateDirectory(Path.GetDirectoryName(earlier));
+            File.WriteAllText(earlier, "earlier run");
+
+            var output = Run("mono", Path.Combine(Programs, "ElasticConfigurator.exe"), host);
+
+            Assert.EndsWith("Configuration Completed...", output.Trim());
+            Assert.StartsWith("-----BEGIN", File.ReadAllText(earlier));
+            Assert.Equal("Running", ServiceStatus("Elasticsearch"));
+        }
+
+        [Fact]
         public void ElasticConfigurator_stops_at_a_missing_configuration_file()
         {
             File.Delete(Path.Combine(host, @"C:\ProgramData\Elastic\Elasticsearch\config\elasticsearch.yml"));
