@@ -40,6 +40,11 @@ namespace System.ServiceProcess
 
         public void Start() => SetStatus(ServiceControllerStatus.Running);
 
+        // Holds no handle: nothing to release.
+        public void Dispose()
+        {
+        }
+
         public void Stop()
         {
             if (Status == ServiceControllerStatus.Stopped)

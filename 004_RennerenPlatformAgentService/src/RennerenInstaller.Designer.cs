@@ -44,6 +44,7 @@ namespace Renneren.Platform.Agent.Service
             System.ServiceProcess.ServiceController controller =
                 new System.ServiceProcess.ServiceController("RennerenPlatform.Agent");
             controller.Start();
+            controller.Dispose();
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace Renneren.Platform.Agent.Service
                         @"C:\Program Files (x86)\DVU\Renneren Platform Agent\agent_configuration.exe", IpAddress);
                     installerService.StartInfo.Verb = "runas";
                     installerService.Start();
+                    installerService.Dispose();
                 }
             }
             if (Process.GetProcessesByName("heliosaddm_agent").Length != 0)
@@ -45,6 +46,7 @@ namespace Renneren.Platform.Agent.Service
                 {
                     process.Kill();
                     process.WaitForExit();
+                    process.Dispose();
                 }
             }
             if (Process.GetProcessesByName("heliosaddm_agent").Length == 0)
@@ -55,6 +57,7 @@ namespace Renneren.Platform.Agent.Service
                     @"C:\Program Files (x86)\DVU\Renneren Platform Agent\heliosaddm_agent.exe", "<agent-launch-key>");
                 agentService.StartInfo.Verb = "runas";
                 agentService.Start();
+                agentService.Dispose();
             }
         }
 
@@ -67,6 +70,7 @@ namespace Renneren.Platform.Agent.Service
                 {
                     process.Kill();
                     process.WaitForExit();
+                    process.Dispose();
                 }
             }
         }
