@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using static Renneren.Platform.Common.Library.Elastic.Models.Enums;
 
 namespace Renneren.Platform.AlertService.Utils
 {

@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Renneren.Platform.Common.Library.Elastic.Utility;
 
 namespace Renneren.Platform.AlertService.Utils

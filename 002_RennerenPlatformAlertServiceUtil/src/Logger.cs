@@ -1,6 +1,5 @@
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Repository;
-using System.Linq.Expressions;
 
 namespace Renneren.Platform.AlertService.Utils
 {

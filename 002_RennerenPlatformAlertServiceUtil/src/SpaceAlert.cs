@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Repository;
-using Renneren.Platform.Common.Library.Elastic.Repository.Base;
 using Newtonsoft.Json;
 
 namespace Renneren.Platform.AlertService.Utils

@@ -1,5 +1,3 @@
-using Elasticsearch.Net;
-using Renneren.Platform.Common.Library.Elastic.Utility;
 using Renneren.Platform.Common.Library.Elastic.Models;
 using Renneren.Platform.Common.Library.Elastic.Repository.Base;
 

@@ -1,12 +1,6 @@
 using System;
-using System.Security.Cryptography.X509Certificates;
 using Elasticsearch.Net;
 using Nest;
-using System.Configuration;
-using System.Net;
-using System.Net.Security;
-using System.Net.Http;
-using System.Security.Policy;
 
 namespace Renneren.Platform.Common.Library.Elastic.Utility
 {
