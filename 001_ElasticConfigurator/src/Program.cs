@@ -86,7 +86,7 @@ xpack.security.enabled: true";
                 Console.WriteLine("Creating an SSL certificate...");
                 if (File.Exists("C:\\Program Files\\Elastic\\Elasticsearch\\7.14.0\\bin\\elasticsearch-certutil.bat"))
                 {
-                    var proc = new System.Diagnostics.Process();
+                    var proc = new Process();
                     proc.StartInfo = new ProcessStartInfo("C:\\Program Files\\Elastic\\Elasticsearch\\7.14.0\\bin\\elasticsearch-certutil.bat", "cert --keep-ca-key --pem  --out C:\\RennerenPlatform\\certs.zip");
                     proc.StartInfo.Verb = "runas";
                     proc.Start();
@@ -154,7 +154,7 @@ xpack.security.audit.enabled: true
                 Console.WriteLine("Applying security settings...");
                 if (File.Exists("C:\\Program Files\\Elastic\\Elasticsearch\\7.14.0\\bin\\elasticsearch-users.bat"))
                 {
-                    var proc = new System.Diagnostics.Process();
+                    var proc = new Process();
                     proc.StartInfo = new ProcessStartInfo("C:\\Program Files\\Elastic\\Elasticsearch\\7.14.0\\bin\\elasticsearch-users.bat", "useradd heliosuser -p PASSWORD_PLACEHOLDER -r superuser");
                     proc.StartInfo.Verb = "runas";
                     proc.Start();

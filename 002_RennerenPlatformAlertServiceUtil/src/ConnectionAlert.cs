@@ -1,4 +1,5 @@
 using Renneren.Platform.Common.Library.Elastic.Models;
+using Renneren.Platform.Common.Library.Elastic.Repository;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +26,7 @@ namespace Renneren.Platform.AlertService.Utils
             bool check = false;
             bool weHaveAlert = false;
 
-            var lastEvent = Common.Library.Elastic.Repository.RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
+            var lastEvent = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
             bool isHaveLastEvent = false;
 
             if (lastEvent != null)
@@ -52,7 +53,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -63,7 +64,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -78,7 +79,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
                         }
@@ -89,7 +90,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
                         }
@@ -115,7 +116,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -126,7 +127,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -141,7 +142,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -153,7 +154,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -180,7 +181,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -191,7 +192,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -206,7 +207,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -218,7 +219,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -245,7 +246,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -256,7 +257,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
 
@@ -272,7 +273,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -284,7 +285,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -310,7 +311,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -321,7 +322,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -336,7 +337,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -348,7 +349,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -375,7 +376,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
                             }
@@ -386,7 +387,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 statuslevel = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
-                                Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                                AlertRepository.Instance.Update(_alert);
                                 check = true;
                                 weHaveAlert = true;
 
@@ -402,7 +403,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Critical";
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
@@ -414,7 +415,7 @@ namespace Renneren.Platform.AlertService.Utils
                             statuslevel = "Warning";
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
-                            Common.Library.Elastic.Repository.AlertRepository.Instance.Update(_alert);
+                            AlertRepository.Instance.Update(_alert);
                             check = true;
                             weHaveAlert = true;
 
