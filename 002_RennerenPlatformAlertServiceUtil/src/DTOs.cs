@@ -8,7 +8,7 @@ namespace Renneren.Platform.AlertService.Utils
     {
         public static List<T> GetGenericTypeRepository<T>(string query, int fetch_size) where T : class, new()
         {
-            var response = ElasticSearchClientHelper.CreateElasticClient2().Sql.Query(q => q.Query(query).FetchSize(fetch_size));
+            var response = ElasticSearchClientHelper.CreateElasticClient().Sql.Query(q => q.Query(query).FetchSize(fetch_size));
             List<T> list = new List<T>();
             if (response.ApiCall.Success)
             {
