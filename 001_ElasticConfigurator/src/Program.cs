@@ -14,7 +14,7 @@ namespace ElasticConfigurator
             string serviceName = "Elasticsearch";
             ServiceController serviceController = new ServiceController(serviceName);
             int millisec1 = Environment.TickCount;
-            int millisec2 = Environment.TickCount;
+            int millisec2;
             TimeSpan timeout = TimeSpan.FromMilliseconds(1000);
 
             serviceController.Stop();
@@ -39,11 +39,11 @@ namespace ElasticConfigurator
 
                 ServiceController service = new ServiceController(serviceName);
                 string line;
-                string text = "";
+                string text;
                 StreamReader file = new StreamReader("C:\\ProgramData\\Elastic\\Elasticsearch\\config\\elasticsearch.yml");
                 while ((line = file.ReadLine()) != null)
                 {
-                    if (line != null && line.TrimStart().StartsWith("node.name:"))
+                    if (line.TrimStart().StartsWith("node.name:"))
                     {
                         nodename = line.Split(':')[1].Trim();
                     }

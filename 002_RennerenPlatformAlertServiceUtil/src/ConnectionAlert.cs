@@ -166,10 +166,10 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
                
-                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault() ;
+                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault();
                 if (connectionIn != null)
                 {
-                    var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault(); ;
+                    var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault();
                     if (!isHaveLastEvent)
                     {
                         if (d != null)
@@ -231,7 +231,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
          
-                var connectionOut =(from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault() ;
+                var connectionOut =(from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault();
                 if (connectionOut != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionOut.id)), 1) select c).FirstOrDefault();
@@ -296,7 +296,7 @@ namespace Renneren.Platform.AlertService.Utils
             else if (_alert.alerttypeid == (int)Enums.eAlertType.ConnectionDataIn)
             {
                 var localport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
-                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault(); ;
+                var connectionIn = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and localport='" + SqlValue(localport) + "' and direction='in'", 1) select c).FirstOrDefault();
                 if (connectionIn != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionIn.id)), 1) select c).FirstOrDefault();
@@ -361,7 +361,7 @@ namespace Renneren.Platform.AlertService.Utils
             {
                 var remoteport = (from c in DTOs.GetGenericTypeRepository<listenports>(string.Format("SELECT * FROM listenports where id ='{0}'", SqlValue(_alert.endpointid)), 1) select c).FirstOrDefault()?.localport;
 
-                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault(); ;
+                var connectionOut = (from c in DTOs.GetGenericTypeRepository<connections>("select * from connections where localaddress='" + SqlValue(sourceip) + "' and remoteaddress='" + SqlValue(destinationip) + "' and remoteport='" + SqlValue(remoteport) + "' and direction='out'", 1) select c).FirstOrDefault();
                 if (connectionOut != null)
                 {
                     var d = (from c in DTOs.GetGenericTypeRepository<connectiondetails>(string.Format("select * from connectiondetails where parentid='{0}' ", SqlValue(connectionOut.id)), 1) select c).FirstOrDefault();

@@ -20,7 +20,6 @@ namespace Renneren.Platform.AlertService.Utils
                         for (int k = 0; k < row.Count; k++)
                         {
                             var columnname = response.Columns.ToList()[j].Name;
-                            var columntype = response.Columns.ToList()[j].Type;
                             var prop = typeof(T).GetProperty(columnname);
 
                             if (prop != null)

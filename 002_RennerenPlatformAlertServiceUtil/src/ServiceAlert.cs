@@ -24,7 +24,7 @@ namespace Renneren.Platform.AlertService.Utils
                         bool writelog = false;
                         bool sendmail = false;
 
-                        var onelog = ((RennerenLogsRepository)RennerenLogsRepository.Instance).All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
+                        var onelog = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
                         bool firstlog = false;
 
                         if (onelog != null)
@@ -96,7 +96,6 @@ namespace Renneren.Platform.AlertService.Utils
                         log.status = status;
                         log.createdate = DateTime.Now;
                         log.logdata = "";                       
-                        log.description = alertSubject;
 
                         if (writelog == true)
                         {

@@ -17,7 +17,7 @@ namespace Renneren.Platform.AlertService.Utils
                 if (_alert.alerttypeid == 11)
                 {
 
-                    var _DiskInfo = DTOs.GetGenericTypeRepository<devicedisk>(string.Format("select * from devicedisk where id='{0}' and parentid='{1}'", Convert.ToString((object)_alert.endpointid).Replace("'", "''"), Convert.ToString((object)_alert.deviceid).Replace("'", "''")), 1)?.FirstOrDefault();
+                    var _DiskInfo = DTOs.GetGenericTypeRepository<devicedisk>(string.Format("select * from devicedisk where id='{0}' and parentid='{1}'", Convert.ToString(_alert.endpointid).Replace("'", "''"), Convert.ToString(_alert.deviceid).Replace("'", "''")), 1)?.FirstOrDefault();
                     if(_DiskInfo != null)
                     {
                         string logdescription = "";
@@ -48,7 +48,7 @@ namespace Renneren.Platform.AlertService.Utils
                             {
 
 
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 3;
                                 logstatus = "Critical";
@@ -63,7 +63,7 @@ namespace Renneren.Platform.AlertService.Utils
                             {
 
 
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 2;
                                 logstatus = "Warning";
@@ -83,7 +83,7 @@ namespace Renneren.Platform.AlertService.Utils
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && _alert.isnorepeat == false && renneren_logs.status == "Critical")
                             {
 
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 3;
                                 logstatus = "Critical";
@@ -97,7 +97,7 @@ namespace Renneren.Platform.AlertService.Utils
                             else
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && renneren_logs.status != "Critical")
                             {
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 3;
                                 logstatus = "Critical";
@@ -111,7 +111,7 @@ namespace Renneren.Platform.AlertService.Utils
                             else
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && _alert.isnorepeat == false && renneren_logs.status == "Warning")
                             {
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
 
                                 logsevirityid = 2;
@@ -126,7 +126,7 @@ namespace Renneren.Platform.AlertService.Utils
                             else
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && renneren_logs.status != "Warning")
                             {
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 2;
                                 logstatus = "Warning";
@@ -140,7 +140,7 @@ namespace Renneren.Platform.AlertService.Utils
                             else
                             if (renneren_logs.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.warningthreshold)
                             {
-                                logdescription = _DiskInfo.percentage.ToString() + " % (Disk Used) is below the warning and critical limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
+                                logdescription = _DiskInfo.percentage + " % (Disk Used) is below the warning and critical limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
                                 logsevirityid = 1;
                                 logstatus = "Info";

@@ -26,11 +26,8 @@ namespace Renneren.Platform.Common.Library.Utilities
             try
 
             {
-                sLogFormat = DateTime.Now.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + " ==> ";
-                string intyear = DateTime.Now.Year.ToString();
-                string intmonth = DateTime.Now.Month.ToString();
-                string intday = DateTime.Now.Day.ToString();
-                sErrorTime = intyear + intmonth + intday;
+                sLogFormat = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + " ==> ";
+                sErrorTime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
 
                 File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, sErrorTime + ".log"), sLogFormat + sErrMsg + Environment.NewLine);
             }
