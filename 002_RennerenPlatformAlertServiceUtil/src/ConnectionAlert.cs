@@ -9,7 +9,7 @@ namespace Renneren.Platform.AlertService.Utils
 {
     public static class ConnectionAlert
     {
-        public static void Start(alerts _alert, setting _malsettings, List<devices> _allDevices, List<interfaces> _interfaces)
+        public static void Start(alerts _alert, setting _mailsettings, List<devices> _allDevices, List<interfaces> _interfaces)
         {
             if (_alert == null)
                 return;
@@ -23,7 +23,7 @@ namespace Renneren.Platform.AlertService.Utils
             string LoggingMessage = "";
             int status = 0;
             string statuslevel = "";
-            bool check = false;
+            bool writelog = false;
             bool weHaveAlert = false;
 
             var lastEvent = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
@@ -54,7 +54,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.latency >= _alert.warningthreshold)
@@ -65,7 +65,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                         }
@@ -80,7 +80,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
                         }
                         else if (d.latency >= _alert.warningthreshold && d.latency < _alert.criticalthreshold && lastEvent.status == "Critical")
@@ -91,7 +91,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
                         }
                     }
@@ -117,7 +117,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.latency >= _alert.warningthreshold)
@@ -128,7 +128,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                         }
@@ -143,7 +143,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -155,7 +155,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -182,7 +182,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.duration >= _alert.warningthreshold)
@@ -193,7 +193,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                         }
@@ -208,7 +208,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -220,7 +220,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -247,7 +247,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.duration >= _alert.warningthreshold)
@@ -258,7 +258,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
 
                             }
@@ -274,7 +274,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -286,7 +286,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -312,7 +312,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.rxbytes >= _alert.warningthreshold)
@@ -323,7 +323,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                         }
@@ -338,7 +338,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -350,7 +350,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -377,7 +377,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
                             }
                             else if (d.txbytes >= _alert.warningthreshold)
@@ -388,7 +388,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                check = true;
+                                writelog = true;
                                 weHaveAlert = true;
 
                             }
@@ -404,7 +404,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 1;
                             _alert.warningcount = 0;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -416,7 +416,7 @@ namespace Renneren.Platform.AlertService.Utils
                             _alert.criticalcount = 0;
                             _alert.warningcount = 1;
                             AlertRepository.Instance.Update(_alert);
-                            check = true;
+                            writelog = true;
                             weHaveAlert = true;
 
                         }
@@ -440,19 +440,19 @@ namespace Renneren.Platform.AlertService.Utils
                 logdata = ""
             };
 
-            if (check == true)
+            if (writelog == true)
             {
                 Logger.writeLog(logItem);
             }
 
-            if (weHaveAlert == true && _malsettings != null)
+            if (weHaveAlert == true && _mailsettings != null)
             {
                 var emailBody = "Device: " + logItem.itemname + "\n" +
                                 "Endpoint: " + logItem.endpointname + "\n" +
                                 "Severity: " + logItem.status + "\n" +
                                 "Date: " + logItem.createdate.ToString() + "\n";
 
-                dynamic jsonObject = JsonConvert.DeserializeObject(_malsettings.config);
+                dynamic jsonObject = JsonConvert.DeserializeObject(_mailsettings.config);
                 string host = jsonObject.host;
                 int port = jsonObject.port;
                 string username = jsonObject.username;

@@ -9,14 +9,14 @@ namespace Renneren.Platform.AlertService.Utils
 {
     public static class ServiceAlert
     {
-        public static void Start(alerts _alert, setting _malsettings,List<devices> _allDevices)
+        public static void Start(alerts _alert, setting _mailsettings,List<devices> _allDevices)
         {
             if (_alert != null)
             {
                 if (_alert.alerttypeid == 10)
                 {
-                    var sr = DTOs.GetGenericTypeRepository<deviceservices>(String.Format("select * from deviceservices where id='{0}' and parentid='{1}'", EscapeSqlValue(_alert.endpointid), EscapeSqlValue(_alert.deviceid)), 1)?.FirstOrDefault();
-                    if (sr != null)
+                    var deviceService = DTOs.GetGenericTypeRepository<deviceservices>(String.Format("select * from deviceservices where id='{0}' and parentid='{1}'", EscapeSqlValue(_alert.endpointid), EscapeSqlValue(_alert.deviceid)), 1)?.FirstOrDefault();
+                    if (deviceService != null)
                     {
                         string alertSubject = "";
                         int severityid = 0;
@@ -24,15 +24,15 @@ namespace Renneren.Platform.AlertService.Utils
                         bool writelog = false;
                         bool sendmail = false;
 
-                        var onelog = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
-                        bool firstlog = false;
+                        var lastlog = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
+                        bool haslastlog = false;
 
-                        if (onelog != null)
-                            firstlog = true;
+                        if (lastlog != null)
+                            haslastlog = true;
 
-                        TimeSpan diff = DateTime.Now - sr.updatedate;                        
+                        TimeSpan diff = DateTime.Now - deviceService.updatedate;                        
 
-                        if (firstlog == false)
+                        if (haslastlog == false)
                         {
                             if (diff.TotalMinutes >= 6)
                             {
@@ -46,7 +46,7 @@ namespace Renneren.Platform.AlertService.Utils
                         }
                         else
                         {
-                            if (diff.TotalMinutes >= 6 && _alert.isnorepeat == false && onelog.status == "Down")
+                            if (diff.TotalMinutes >= 6 && _alert.isnorepeat == false && lastlog.status == "Down")
                             {
                                 alertSubject = "Status has changed (Down)";
                                 severityid = 5;
@@ -64,7 +64,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 }
                             }
                             //Önceki durum düzelmiş ise ve önceki mail down ise mail at.
-                            else if (diff.TotalMinutes < 6 && onelog.status != "Up")
+                            else if (diff.TotalMinutes < 6 && lastlog.status != "Up")
                             {
                                 alertSubject = "Status has changed (Up)";
                                 severityid = 4;
@@ -73,7 +73,7 @@ namespace Renneren.Platform.AlertService.Utils
                                 sendmail = true;
                             }
                             //Önceki durum hata vermiş ise ve önceki mail up ise mail at.
-                            else if (diff.TotalMinutes >= 6 && onelog.status == "Up")
+                            else if (diff.TotalMinutes >= 6 && lastlog.status == "Up")
                             {
                                 alertSubject = "Status has changed (Down)";
                                 severityid = 5;
@@ -90,7 +90,7 @@ namespace Renneren.Platform.AlertService.Utils
                         log.itemid = _alert.deviceid;
                         log.itemname = _allDevices.Where(q => q.id == _alert.deviceid).FirstOrDefault()?.hostname;
                         log.endpointid = _alert.endpointid;
-                        log.endpointname = sr.servicename;
+                        log.endpointname = deviceService.servicename;
                         log.description = alertSubject;
                         log.severityid = severityid;
                         log.status = status;
@@ -102,14 +102,14 @@ namespace Renneren.Platform.AlertService.Utils
                             Logger.writeLog(log);
                         }
 
-                        if (sendmail == true && _malsettings != null)
+                        if (sendmail == true && _mailsettings != null)
                         {
                             var emailBody = "Device: " + log.itemname +"\n" +
                             "Endpoint: "+  log.endpointname+"\n"+
                             "Severity: " + log.status+"\n" +
                             "Date: " + log.createdate.ToString() + "\n";
 
-                            dynamic jsonObject = JsonConvert.DeserializeObject(_malsettings.config);
+                            dynamic jsonObject = JsonConvert.DeserializeObject(_mailsettings.config);
                             string host = jsonObject.host;
                             int port = jsonObject.port;
                             string username = jsonObject.username;

@@ -10,7 +10,7 @@ namespace Renneren.Platform.AlertService.Utils
 {
     public static class SpaceAlert
     {
-        public static void Start(alerts _alert, setting _malsettings, List<devices> _allDevices)
+        public static void Start(alerts _alert, setting _mailsettings, List<devices> _allDevices)
         {
             if (_alert != null)
             {
@@ -21,18 +21,18 @@ namespace Renneren.Platform.AlertService.Utils
                     if(_DiskInfo != null)
                     {
                         string logdescription = "";
-                        int logsevirityid = 0;
+                        int logseverityid = 0;
                         string logstatus = "";
-                        bool logstatus_ = false;
-                        bool isnotalert = false;
+                        bool writelog = false;
+                        bool sendmail = false;
 
 
 
-                        var renneren_logs = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
-                        bool isfirstlog = false;
-                        if (renneren_logs!=null)
+                        var lastlog = RennerenLogsRepository.Instance.All().Where(q => q.endpointid == _alert.endpointid).OrderByDescending(o => o.createdate).FirstOrDefault();
+                        bool haslastlog = false;
+                        if (lastlog!=null)
                         {
-                            isfirstlog = true;
+                            haslastlog = true;
                         }
                        
 
@@ -41,7 +41,7 @@ namespace Renneren.Platform.AlertService.Utils
 
 
 
-                        if (isfirstlog==false)
+                        if (haslastlog==false)
                         {
 
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold)
@@ -50,13 +50,13 @@ namespace Renneren.Platform.AlertService.Utils
 
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 3;
+                                logseverityid = 3;
                                 logstatus = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                logstatus_ = true;
-                                isnotalert = true;
+                                writelog = true;
+                                sendmail = true;
                             }
                             else
                             if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold)
@@ -65,13 +65,13 @@ namespace Renneren.Platform.AlertService.Utils
 
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 2;
+                                logseverityid = 2;
                                 logstatus = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                logstatus_ = true;
-                                isnotalert = true;
+                                writelog = true;
+                                sendmail = true;
                             }
                         }
 
@@ -80,75 +80,75 @@ namespace Renneren.Platform.AlertService.Utils
 
 
 
-                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && _alert.isnorepeat == false && renneren_logs.status == "Critical")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && _alert.isnorepeat == false && lastlog.status == "Critical")
                             {
 
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 3;
+                                logseverityid = 3;
                                 logstatus = "Critical";
-                                logstatus_ = false;
+                                writelog = false;
 
                                 if ((timeelapsed.TotalMinutes % _alert.repeatevery) < 1)
                                 {
-                                    isnotalert = true;
+                                    sendmail = true;
                                 }
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && renneren_logs.status != "Critical")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.criticalthreshold && lastlog.status != "Critical")
                             {
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the critical limit of " + _alert.criticalthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 3;
+                                logseverityid = 3;
                                 logstatus = "Critical";
                                 _alert.criticalcount = 1;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                logstatus_ = true;
-                                isnotalert = true;
+                                writelog = true;
+                                sendmail = true;
 
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && _alert.isnorepeat == false && renneren_logs.status == "Warning")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && _alert.isnorepeat == false && lastlog.status == "Warning")
                             {
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
 
-                                logsevirityid = 2;
+                                logseverityid = 2;
                                 logstatus = "Warning";
-                                logstatus_ = false;
+                                writelog = false;
 
                                 if ((timeelapsed.TotalMinutes % _alert.repeatevery) < 1)
                                 {
-                                    isnotalert = true;
+                                    sendmail = true;
                                 }
                             }
                             else
-                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && renneren_logs.status != "Warning")
+                            if ((float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) >= _alert.warningthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && lastlog.status != "Warning")
                             {
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is above the warning limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 2;
+                                logseverityid = 2;
                                 logstatus = "Warning";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 1;
                                 AlertRepository.Instance.Update(_alert);
-                                logstatus_ = true;
-                                isnotalert = true;
+                                writelog = true;
+                                sendmail = true;
 
                             }
                             else
-                            if (renneren_logs.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.warningthreshold)
+                            if (lastlog.status != "Info" && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.criticalthreshold && (float.Parse(_DiskInfo.percentage.Replace(',', '.'), CultureInfo.InvariantCulture)) < _alert.warningthreshold)
                             {
                                 logdescription = _DiskInfo.percentage + " % (Disk Used) is below the warning and critical limit of " + _alert.warningthreshold.ToString() + " % in Disk Used.";
 
-                                logsevirityid = 1;
+                                logseverityid = 1;
                                 logstatus = "Info";
                                 _alert.criticalcount = 0;
                                 _alert.warningcount = 0;
                                 AlertRepository.Instance.Update(_alert);
-                                logstatus_ = true;
-                                isnotalert = true;
+                                writelog = true;
+                                sendmail = true;
 
                             }
                         }
@@ -176,7 +176,7 @@ namespace Renneren.Platform.AlertService.Utils
 
                         description=logdescription,
 
-                        severityid=logsevirityid,
+                        severityid=logseverityid,
                         status=logstatus,
 
                         createdate=DateTime.Now,
@@ -186,7 +186,7 @@ namespace Renneren.Platform.AlertService.Utils
 
 
 
-                        if (logstatus_ == true)
+                        if (writelog == true)
                         {
 
                             Logger.writeLog(logItem);
@@ -194,26 +194,26 @@ namespace Renneren.Platform.AlertService.Utils
                         }
 
 
-                        if (isnotalert == true && _malsettings!=null)
+                        if (sendmail == true && _mailsettings!=null)
                         {
 
 
-                            var messageBuilder = "Device: " + logItem.itemname + "\n" +
+                            var emailBody = "Device: " + logItem.itemname + "\n" +
                                                                  "Endpoint: " + logItem.endpointname + "\n" +
                                                                 "Severity: " + logItem.status + "\n" +
                                                                 "Date: " + logItem.createdate.ToString() + "\n";
 
-                            dynamic malsettingsjson = JsonConvert.DeserializeObject(_malsettings.config);
+                            dynamic mailsettingsjson = JsonConvert.DeserializeObject(_mailsettings.config);
 
-                            string Server = malsettingsjson.host;
+                            string Server = mailsettingsjson.host;
 
-                            int port = malsettingsjson.port;
+                            int port = mailsettingsjson.port;
 
-                            string mail = malsettingsjson.username;
+                            string mail = mailsettingsjson.username;
 
-                            string pass = malsettingsjson.password;
+                            string pass = mailsettingsjson.password;
 
-                            MailSender.SendMail(Server, mail, pass, _alert.emailaddres, port, logdescription, messageBuilder);
+                            MailSender.SendMail(Server, mail, pass, _alert.emailaddres, port, logdescription, emailBody);
 
 
                         }
