@@ -6,60 +6,60 @@ namespace Renneren.Platform.Common.Library.Utilities
     {
         public static string getLogTypeName(int _logtypeid)
         {
-            string _rtrlogtypename = "";
+            string _logtypename = "";
 
             switch (_logtypeid)
             {
                 case 1:
-                    _rtrlogtypename = "User";
+                    _logtypename = "User";
                     break;
                 case 2:
-                    _rtrlogtypename = "Gui";
+                    _logtypename = "Gui";
                     break;
                 case 3:
-                    _rtrlogtypename = "Service";
+                    _logtypename = "Service";
                     break;
                 case 4:
-                    _rtrlogtypename = "Alert";
+                    _logtypename = "Alert";
                     break;
                 case 5:
-                    _rtrlogtypename = "Notification";
+                    _logtypename = "Notification";
                     break;
                 default:
                     Console.WriteLine("Nothing");
                     break;
             }
 
-            return _rtrlogtypename;
+            return _logtypename;
         }
 
-        public static string getSeverityName(int _logtypeid)
+        public static string getSeverityName(int _severityid)
         {
-            string _rtrlogtypename = "";
+            string _severityname = "";
 
-            switch (_logtypeid)
+            switch (_severityid)
             {
                 case 1:
-                    _rtrlogtypename = "Info";
+                    _severityname = "Info";
                     break;
                 case 2:
-                    _rtrlogtypename = "Warning";
+                    _severityname = "Warning";
                     break;
                 case 3:
-                    _rtrlogtypename = "Critical";
+                    _severityname = "Critical";
                     break;
                 case 4:
-                    _rtrlogtypename = "Up";
+                    _severityname = "Up";
                     break;
                 case 5:
-                    _rtrlogtypename = "Down";
+                    _severityname = "Down";
                     break;
                 default:
                     Console.WriteLine("Nothing");
                     break;
             }
 
-            return _rtrlogtypename;
+            return _severityname;
         }
     }
 }
